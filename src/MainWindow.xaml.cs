@@ -16,7 +16,7 @@ namespace RaltaLia
     public partial class MainWindow : Window
     {
           private DispatcherTimer _timer;
-        private int _time = -1;
+        private long _time = -1;
 
         MediaPlayer mediaPlayer = new MediaPlayer();
         Uri welcomeSound = new Uri(AppDomain.CurrentDomain.BaseDirectory + "/sounds/welcome.m4a");
@@ -86,10 +86,9 @@ namespace RaltaLia
                 if (_time == 1)
                 {
                     _timer.Stop();                    
+                    // The player is closed, not dropped: if the command fails, Cancel and the fields
+                    // still use it.
                     mediaPlayer.Close();
-                    // The player is released here because the machine is about to shut down or
-                    // restart.
-                    mediaPlayer = null;
                     DoWork(this, null);
                 }
             }
@@ -97,9 +96,13 @@ namespace RaltaLia
         void Button_Click(Object sender, RoutedEventArgs e)
         {
             // Hours, minutes and seconds are combined into seconds: 1, 2 and 3 give 3723.
-            // Convert.ToInt32 throws on text that is not a whole number. checkInt resets such text
-            // to 0 on key release.
-            _time = Convert.ToInt32(hour1.Text) * 3600 + Convert.ToInt32(minutes1.Text) * 60 + Convert.ToInt32(second1.Text);//change to sec
+            // A field that is not a whole number (pasted, or left empty, so checkInt never ran) counts
+            // as 0. The total is a long, so large hours do not overflow.
+            int hours, minutes, seconds;
+            Int32.TryParse(hour1.Text, out hours);
+            Int32.TryParse(minutes1.Text, out minutes);
+            Int32.TryParse(second1.Text, out seconds);
+            _time = hours * 3600L + minutes * 60L + seconds;//change to sec
             second1.IsEnabled = minutes1.IsEnabled = hour1.IsEnabled = false;
             cancelBtn.IsEnabled = true;
             startBtn.IsEnabled = action.IsEnabled = false;
